@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class SystemUtil
+{
+    public static void SetLayerOnAll(GameObject obj, int layer)
+    {
+        // Passing true includes inactive children, and the result includes obj itself.
+        foreach (Transform trans in obj.GetComponentsInChildren<Transform>(true))
+        {
+            trans.gameObject.layer = layer;
+        }
+    }
+
+    public static string ChangeColorValue(Color color)
+    {
+        string value;
+
+        string red = string.Format("{0:X}", (int)color.r);
+        string green = string.Format("{0:X}", (int)color.g);
+        string blue = string.Format("{0:X}", (int)color.b);
+
+        value = red + green + blue;
+
+        return value;
+    }
+}
