@@ -15,9 +15,9 @@ public class SystemUtil
     {
         string value;
 
-        string red = string.Format("{0:X}", (int)color.r);
-        string green = string.Format("{0:X}", (int)color.g);
-        string blue = string.Format("{0:X}", (int)color.b);
+        string red = string.Format("{0:X2}", (int)(color.r * 255));
+        string green = string.Format("{0:X2}", (int)(color.g * 255));
+        string blue = string.Format("{0:X2}", (int)(color.b * 255));
 
         value = red + green + blue;
 
