@@ -79,7 +79,7 @@ public class MemoryCheckTest : MonoBehaviour
         try
         {
             // The count is in megabytes, e.g. 10 times 1,048,576 gives 10,485,760 bytes.
-            byte[] temp = new byte[garbageSize * garbageBlockSize];
+            byte[] temp = new byte[(long)garbageSize * garbageBlockSize];
             // The list copies the bytes and keeps them alive, so garbage collection cannot reclaim
             // them and repeated presses keep adding up.
             m_garbageByteList.AddRange(temp);
@@ -87,7 +87,8 @@ public class MemoryCheckTest : MonoBehaviour
             // A successful allocation clears any earlier warning.
             m_exceptionMessage = string.Empty;
         }
-        catch (OutOfMemoryException exc)
+        // A negative count, or a total past the largest array or list, fails with OverflowException.
+        catch (Exception exc) when (exc is OutOfMemoryException || exc is OverflowException)
         {
             // Shown in the red label until the next allocation succeeds.
             m_exceptionMessage = "Not Enough Memory!!!";

@@ -17,7 +17,9 @@ public class MemoryUtils
 
     public static long GetProcessPrivateMemeory()
     {
-        System.Diagnostics.Process currentProcess = System.Diagnostics.Process.GetCurrentProcess();
-        return currentProcess.PrivateMemorySize64;
+        using (System.Diagnostics.Process currentProcess = System.Diagnostics.Process.GetCurrentProcess())
+        {
+            return currentProcess.PrivateMemorySize64;
+        }
     }
 }

@@ -46,7 +46,8 @@ public class Tests
 
         Frame(obj, "20", "Make Garbage");
 
-        Assert.True(Value(Frame(obj), "GC_TotalMemory") - before >= 20 * 1024 * 1024);
+        // A few KB of the runner's own garbage may go between the two readings.
+        Assert.True(Value(Frame(obj), "GC_TotalMemory") - before >= 20 * 1000 * 1000);
     }
 
     [Fact]
@@ -61,6 +62,12 @@ public class Tests
         Frame(obj, "1000", "Make Garbage");
         Assert.Contains("<size=20><color=red>Not Enough Memory!!!</color></size>", Frame(obj, "1", "Make Garbage"));
         Assert.DoesNotContain(Frame(obj), l => l.Contains("Not Enough Memory!!!"));
+
+        foreach (string count in new[] { "-1", "4096" })
+        {
+            Frame(obj, count, "Make Garbage");
+            Assert.Contains(Frame(obj, "1", "Make Garbage"), l => l.Contains("Not Enough Memory!!!"));
+        }
     }
 
     [Fact]
