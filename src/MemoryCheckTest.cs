@@ -8,7 +8,7 @@ public class MemoryCheckTest : MonoBehaviour
 	void Start ()
 	{
         // Scales the font to a 720-wide reference screen, e.g. 10 at 1080 wide becomes 15.
-        m_fontSize = (int)((float)(m_fontSize * Screen.width) / (float)s_screen_Width);
+        m_fontSize = (int)((float)(m_fontSize * Screen.width) / s_screen_Width);
    	}
 	
 	// Update is called once per frame

@@ -16,7 +16,7 @@ public class MemoryStateDisplayer : MonoBehaviour
 	void Start ()
 	{
         // Scales against a 720-wide reference, e.g. 15 at 1080 wide gives 22 after truncation.
-        m_fontSize = (int)((float)(m_fontSize * Screen.width) / (float)s_screen_Width);
+        m_fontSize = (int)((float)(m_fontSize * Screen.width) / s_screen_Width);
    	}
 	
 	// Update is called once per frame

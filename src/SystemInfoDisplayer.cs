@@ -40,7 +40,7 @@ public class SystemInfoDisplayer : MonoBehaviour
             // FPS uses only the last frame. FPS2 averages over the window, e.g. 30 frames in 0.5 s
             // gives 60.
             m_FPS = 1f / Time.deltaTime;
-            m_FPS2 = (float)m_FPS_UpdateCount / interval;
+            m_FPS2 = m_FPS_UpdateCount / interval;
             m_FPS_UpdateCount = 0;
             m_lastFPS_Update = realTimeSinceStartUp;
         }
