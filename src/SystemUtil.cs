@@ -13,14 +13,10 @@ public class SystemUtil
 
     public static string ChangeColorValue(Color color)
     {
-        string value;
-
         string red = string.Format("{0:X2}", (int)(color.r * 255));
         string green = string.Format("{0:X2}", (int)(color.g * 255));
         string blue = string.Format("{0:X2}", (int)(color.b * 255));
 
-        value = red + green + blue;
-
-        return value;
+        return red + green + blue;
     }
 }
